@@ -319,7 +319,7 @@ namespace Telbeno.Lmo.Helper
 
                 // The "don't show" checkboxes appear only for the Canada and CRC adaptations.
                 // Elsewhere the show flags are ignored.
-                if (Telbeno.Lmo.Common.TelbenoConfiguration.TelbenoConfigurationInstance.Adaptation == Telbeno.Lmo.Common.AdaptationProject.Canada || Telbeno.Lmo.Common.TelbenoConfiguration.TelbenoConfigurationInstance.Adaptation == Telbeno.Lmo.Common.AdaptationProject.CRC)
+                if (Telbeno.Lmo.Common.TelbenoConfiguration.TelbenoConfigurationInstance.Adaptation == Telbeno.Lmo.Common.TelbenoAdaptation.Canada || Telbeno.Lmo.Common.TelbenoConfiguration.TelbenoConfigurationInstance.Adaptation == Telbeno.Lmo.Common.TelbenoAdaptation.CRC)
                 {
                     if (showCheckBox)
                     {

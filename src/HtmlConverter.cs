@@ -167,7 +167,7 @@ namespace Telbeno.Lmo.Helper
                         else
                         {
                             shepardImages =
-                                    String.Format(CultureInfo.CurrentCulture, _imageHtml,"RemoveHyperLink", imagePath);
+                                    String.Format(CultureInfo.CurrentCulture, _imageHtml,"RemoveHyperLink", string.Empty);
                         }
 
                         string citeItemHtml = string.Empty;

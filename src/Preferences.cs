@@ -171,9 +171,7 @@ namespace Telbeno.Lmo.Helper
             {
                 string result = string.Empty;
 
-                // Element is looked up directly under the document, so it finds the TOA section
-                // only when it is the root element.
-                XElement toaElement = ConfigDocument.Element("tableofauthorities");
+                XElement toaElement = ConfigDocument.Root.Element("tableofauthorities");
 
                 if (toaElement != null)
                 {
@@ -1458,9 +1456,10 @@ namespace Telbeno.Lmo.Helper
                         DisplayClientID = ClientIdManager.RetrieveClientIdDisplayFlag();
                     }
                 }
-                // This assignment runs on every path, so the value chosen in the branch above is
-                // always replaced by the stored display flag.
-                DisplayClientID = ClientIdManager.RetrieveClientIdDisplayFlag();
+                else
+                {
+                    DisplayClientID = ClientIdManager.RetrieveClientIdDisplayFlag();
+                }
             }
             catch (Exception ex)
             {
@@ -2313,15 +2312,15 @@ namespace Telbeno.Lmo.Helper
         {
             try
             {
-                // Both checks read the same user citation-format element, so either being null
-                // means nothing to compare.
+                // The user's citation format is compared with the default preferences' one, so
+                // either being missing means nothing to compare.
                 if (this.CitationFormatElement == null) return false;
-                if (UserPreferencesElement == null) return false;
-                var citationFormatElement = UserPreferencesElement.Element(Constants.CitationFormatNode);
+                if (DefaultPreferencesElement == null) return false;
+                var citationFormatElement = DefaultPreferencesElement.Element(Constants.CitationFormatNode);
 
                 if (citationFormatElement == null) return false;
                 var isUpdated = false;
-                // Any citation-format child missing in the user section, missing a value attribute
+                // Any user citation-format child missing in the defaults, missing a value attribute
                 // on either side, or differing in value counts as updated.
                 foreach (var childelement in CitationFormatElement.Elements())
                 {

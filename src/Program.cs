@@ -1,12 +1,8 @@
-using Telbeno.Lmo.ExceptionHandler;
 using Telbeno.Lmo.Logger;
 using System.Windows.Forms;
 using System.Windows;
 using System.Windows.Automation;
 using Microsoft.Office.Interop.Word;
-using SHDocVw;
-using mshtml;
-using stdole;
 
 namespace Telbeno.Lmo.Helper
 {
@@ -15,7 +11,7 @@ namespace Telbeno.Lmo.Helper
     /// </summary>
     public enum CustomMessageButtons
     {
-        ContinueCancel,
+        OkCancel,
         GcdRangeContinueCancel,
     };
 

@@ -1,6 +1,5 @@
 using System;
 using Telbeno.Lmo.Logger;
-using Telbeno.Lmo.ExceptionHandler;
 using System.Collections.Generic;
 
 
@@ -247,10 +246,10 @@ namespace Dakota.Common
                             // suggestion lists, and around suggestedQuote.
                             if (modifiedUserQuote != userQuote)
                             {
-                                ccfq.ccrSuggest.Insert(0, new LevStructs.ColorCodedResult(userQuote[0].ToString(), LevStructs.ColorEnum.Green));
-                                ccfq.ccrUser.Insert(0, new LevStructs.ColorCodedResult(userQuote[0].ToString(), LevStructs.ColorEnum.Green));
-                                ccfq.ccrSuggest.Add(new LevStructs.ColorCodedResult(userQuote.LastCharacter().ToString(), LevStructs.ColorEnum.Green));
-                                ccfq.ccrUser.Add(new LevStructs.ColorCodedResult(userQuote.LastCharacter().ToString(), LevStructs.ColorEnum.Green));
+                                ccfq.ccrSuggest.Insert(0, new LevStructs.ColorCodedResult(userQuote[0].ToString(), LevStructs.ColorEnum.GREEN));
+                                ccfq.ccrUser.Insert(0, new LevStructs.ColorCodedResult(userQuote[0].ToString(), LevStructs.ColorEnum.GREEN));
+                                ccfq.ccrSuggest.Add(new LevStructs.ColorCodedResult(userQuote.LastCharacter().ToString(), LevStructs.ColorEnum.GREEN));
+                                ccfq.ccrUser.Add(new LevStructs.ColorCodedResult(userQuote.LastCharacter().ToString(), LevStructs.ColorEnum.GREEN));
 
                                 suggestedQuote = userQuote[0] + suggestedQuote + userQuote.LastCharacter();
                             }
@@ -275,20 +274,20 @@ namespace Dakota.Common
                                     }
 
                                     ccfq.ccrSuggest.Add(new LevStructs.ColorCodedResult(lastCharsOfQuote[lastCharsOfQuote.Length - 1].ToString(),
-                                                                        LevStructs.ColorEnum.Red));
+                                                                        LevStructs.ColorEnum.RED));
 
                                     ccfq.ccrCaseText.Add(new LevStructs.ColorCodedResult(lastCharsOfQuote[lastCharsOfQuote.Length - 1].ToString(),
-                                                                        LevStructs.ColorEnum.Red));
+                                                                        LevStructs.ColorEnum.RED));
    
                                     ccfq.ccrUser.Add(new LevStructs.ColorCodedResult(lastCharsOfQuote,
-                                                                        LevStructs.ColorEnum.Yellow));
+                                                                        LevStructs.ColorEnum.YELLOW));
                                 }
                                 else
                                 {
                                     suggestedQuote +=  lastCharsOfQuote;
-                                    ccfq.ccrSuggest.Add(new LevStructs.ColorCodedResult(lastCharsOfQuote, LevStructs.ColorEnum.Green));
+                                    ccfq.ccrSuggest.Add(new LevStructs.ColorCodedResult(lastCharsOfQuote, LevStructs.ColorEnum.GREEN));
                                     ccfq.ccrUser.Add(new LevStructs.ColorCodedResult(lastCharsOfQuote,
-                                                                       LevStructs.ColorEnum.Green));
+                                                                       LevStructs.ColorEnum.GREEN));
                                 }
 
                             }

@@ -1,0 +1,9 @@
+namespace Telbeno.Lmo.Common
+{
+    /// <summary>
+    /// The user's preferences.
+    /// </summary>
+    public interface IPreferences
+    {
+    }
+}
