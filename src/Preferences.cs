@@ -1388,6 +1388,9 @@ namespace Telbeno.Lmo.Helper
                     userTokens = _clientDataFile.Root.Element(Constants.CurrentUserIdKey);
                 }
                 this.m_currentTelbenoUserId = userTokens.Attribute(Constants.Value).Value;
+                // Published before the reset, which reaches Preferences.Current again through
+                // MultipleJurisdiction for a federal choice with tribal courts.
+                _current = this;
                 this.ResetPreferences();
             }
             catch (Exception ex)

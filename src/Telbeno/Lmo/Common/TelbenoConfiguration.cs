@@ -19,7 +19,8 @@ namespace Telbeno.Lmo.Common
 
         private TelbenoConfiguration()
         {
-            TelbenoFolderPath = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) + Path.DirectorySeparatorChar;
+            // CodeBase, not Location: a shadow-copied assembly is loaded away from its data files.
+            TelbenoFolderPath = Path.GetDirectoryName(new Uri(Assembly.GetExecutingAssembly().CodeBase).LocalPath) + Path.DirectorySeparatorChar;
             _settings = XDocument.Load(TelbenoFolderPath + SettingsFileName);
             Adaptation = (TelbenoAdaptation)Enum.Parse(typeof(TelbenoAdaptation), GetSingleValue("Adaptation"));
         }
