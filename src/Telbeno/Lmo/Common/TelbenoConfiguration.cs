@@ -16,6 +16,7 @@ namespace Telbeno.Lmo.Common
         private const string UserFolderName = "Telbeno";
         private static TelbenoConfiguration _instance;
         private readonly XDocument _settings;
+        private string _userFolderPath;
 
         private TelbenoConfiguration()
         {
@@ -58,13 +59,17 @@ namespace Telbeno.Lmo.Common
         {
             get
             {
-                var folder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), UserFolderName) + Path.DirectorySeparatorChar;
-                Directory.CreateDirectory(folder);
-                if (!File.Exists(folder + Constants.CommonClientDataPath))
+                if (_userFolderPath == null)
                 {
-                    File.Copy(TelbenoFolderPath + Constants.CommonClientDataPath, folder + Constants.CommonClientDataPath);
+                    var folder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), UserFolderName) + Path.DirectorySeparatorChar;
+                    Directory.CreateDirectory(folder);
+                    if (!File.Exists(folder + Constants.CommonClientDataPath))
+                    {
+                        File.Copy(TelbenoFolderPath + Constants.CommonClientDataPath, folder + Constants.CommonClientDataPath);
+                    }
+                    _userFolderPath = folder;
                 }
-                return folder;
+                return _userFolderPath;
             }
         }
 
