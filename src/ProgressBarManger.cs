@@ -157,6 +157,8 @@ namespace Telbeno.Lmo.Helper
                     this.RunningPBW = pb;
                     WindowInteropHelper helper = new WindowInteropHelper(pb);
                     FormHandle = helper.Handle;
+                    // Started before ShowDialog, which blocks, so the timeout also closes a modal window.
+                    timer.Start();
                     if (IsModalDialog)
                     {
                         RunningPBW.ShowDialog();
@@ -165,9 +167,6 @@ namespace Telbeno.Lmo.Helper
                     {
                         RunningPBW.Show();
                     }
-                    // For a modal dialog this line runs only after the window has already closed,
-                    // so no timeout applies while it is open.
-                    timer.Start();
                 }
             }
             catch (Exception ex) {

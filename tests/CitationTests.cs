@@ -108,6 +108,13 @@ namespace Telbeno.Lmo.Helper.Tests
         [Fact]
         public void StatusColoursKeepTheirPriority()
         {
+            var fresh = new Citation("cite1", "", "browser", null);
+            fresh.setStatus(LevStructs.ColorEnum.NONE);
+            Assert.Equal(LevStructs.ColorEnum.GREEN, fresh.statusColor);
+            fresh.setStatus(LevStructs.ColorEnum.RED);
+            fresh.setStatus(LevStructs.ColorEnum.NONE);
+            Assert.Equal(LevStructs.ColorEnum.RED, fresh.statusColor);
+
             var citation = new Citation("cite1", "", "browser", null) { statusColor = LevStructs.ColorEnum.NONE };
             citation.setStatus(LevStructs.ColorEnum.RED);
             Assert.Equal(LevStructs.ColorEnum.RED, citation.statusColor);

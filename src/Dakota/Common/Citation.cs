@@ -265,11 +265,10 @@ namespace Dakota.Common
 
         public void setStatus(Dakota.Common.Data.LevStructs.ColorEnum color)
         {
-            // NONE is treated as GREEN before the rules below are applied, so a NONE request
-            // leaves GREEN.
-            if(statusColor == Dakota.Common.Data.LevStructs.ColorEnum.NONE)
+            // A NONE request is treated as GREEN before the rules below are applied.
+            if(color == Dakota.Common.Data.LevStructs.ColorEnum.NONE)
             {
-                statusColor = Dakota.Common.Data.LevStructs.ColorEnum.GREEN;
+                color = Dakota.Common.Data.LevStructs.ColorEnum.GREEN;
             }
 
             if(statusColor == Dakota.Common.Data.LevStructs.ColorEnum.YELLOW)
