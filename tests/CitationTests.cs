@@ -65,6 +65,8 @@ namespace Telbeno.Lmo.Helper.Tests
 
             Assert.Empty(Checked(map, 1235, 1236).suggestedCites);
             Assert.Equal(new[] { "Smith v. Jones, 123 F.3d 1234, 1240-41 (2d Cir. 1999)" }, Checked(map, 1240, 1241).suggestedCites);
+            Assert.Equal(new[] { "Smith v. Jones, 123 F.3d 1234, 1299-1300 (2d Cir. 1999)" }, Checked(map, 1299, 1300).suggestedCites);
+            Assert.Empty(Checked(map.Replace("1234-37", "1234-7"), 1235, 1237).suggestedCites);
         }
 
         [Theory]

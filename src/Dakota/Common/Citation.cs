@@ -374,7 +374,7 @@ namespace Dakota.Common
                 {
                     int originalLastMatch;
                     int originalFirstMatch;
-                    Match fcMatch = pageRegex.Match(originalCite, expectedPageIndex);
+                    Match fcMatch = pageRegex.Match(originalCite, Math.Min(expectedPageIndex, originalCite.Length));
                     MatchCollection fcMatches =
                         Regex.Matches(originalCite, getPageRegexString(null));
                     ExtractAndAddPagesToPageSet(pagesInFullCite, fcMatch, fcMatches, out originalLastMatch, out originalFirstMatch);
@@ -545,10 +545,11 @@ namespace Dakota.Common
                 }
                 if (highEnd != lowEnd)
                 {
-                    // Only the last two digits of the end of a range are written. 1234 to 1237
-                    // becomes "1234-37", the form extractDashedPageAsNumbers expands again on the
-                    // next pass.
-                    string truncatedHighEnd = Citation.reduceFullPageToDashedPage(highEnd.ToString());
+                    // Only the last two digits of the end of a range are written when the rest
+                    // matches the start. 1234 to 1237 becomes "1234-37", the form
+                    // extractDashedPageAsNumbers expands again on the next pass; 198 to 203 stays
+                    // "198-203".
+                    string truncatedHighEnd = (highEnd / 100 == lowEnd / 100) ? Citation.reduceFullPageToDashedPage(highEnd.ToString()) : highEnd.ToString();
                     output += asterisk + lowEnd.ToString() + "-" + truncatedHighEnd + ", ";
                 }
                 else
@@ -600,9 +601,9 @@ namespace Dakota.Common
                 string highEndAsString = matchHighPage.Value;
                 // Fills in the digits a short dashed end leaves out, taking them from the start
                 // page. For "1234-37", counter starts at 1 and prepends "2" and then "1", which
-                // gives 1237. The loop stops when the lengths match or the digits run out, so
-                // "5-7" stays as 7.
-                int counter = matchLowPage.Length - 3;
+                // gives 1237; for "1234-7" it starts at 2 and gives 1237 too. The loop stops when
+                // the lengths match or the digits run out, so "5-7" stays as 7.
+                int counter = matchLowPage.Length - highEndAsString.Length - 1;
                 while (highEndAsString.Length < matchLowPage.Length && counter > -1)
                 {
                     highEndAsString = matchLowPage[counter--] + highEndAsString;

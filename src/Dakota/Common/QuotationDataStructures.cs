@@ -149,13 +149,15 @@ namespace Dakota.Common
             try
             {
                 modifiedUserQuote = userQuote;
+                lastCharsOfQuote = null;
+                periodCount = 0;
                 switch (quoteType)
                 {
                     case QuoteTypeEnum.BlockQuote:
                         {
-                            // Only strips when both ends are double quotes. A quote of a single
-                            // double-quote character would give a negative Substring length.
-                            if (modifiedUserQuote.LastCharacter().is_double_quote() &&
+                            // Only strips when both ends are double quotes, and not from a quote
+                            // of a single double-quote character.
+                            if (modifiedUserQuote.Length > 1 && modifiedUserQuote.LastCharacter().is_double_quote() &&
                                 modifiedUserQuote[0].is_double_quote())
                             {
                                 modifiedUserQuote = modifiedUserQuote.Substring(1, modifiedUserQuote.Length - 2);
@@ -183,16 +185,13 @@ namespace Dakota.Common
                                 int iPeriodPos = modifiedUserQuote.Length - 1;
                                 // Walks back over periods and whitespace and prepends each one to
                                 // lastCharsOfQuote. For "law. ." it gives modifiedUserQuote "law",
-                                // lastCharsOfQuote " . ." and periodCount 1, because the final
+                                // lastCharsOfQuote ". ." and periodCount 1, because the final
                                 // period was already moved out before the loop.
                                 for (; 0 <= iPeriodPos; iPeriodPos--)
                                     if (('.' == modifiedUserQuote[iPeriodPos]) || char.IsWhiteSpace(modifiedUserQuote[iPeriodPos]))
                                     {
                                         if ('.' == modifiedUserQuote[iPeriodPos])
                                         {
-                                            // periodCount is a field that is never reset, so
-                                            // calling this again on the same object adds to the
-                                            // earlier count.
                                             ++periodCount;
                                         }
 
@@ -202,12 +201,9 @@ namespace Dakota.Common
                                         break;
 
                                 //Shadows input userQuote, remove the trailing punctuation.
-                                //only trim when we actually found a period to trim
-                                if (0 < periodCount)
+                                //only trim when the walk moved periods or whitespace into lastCharsOfQuote
+                                if (iPeriodPos < modifiedUserQuote.Length - 1)
                                 {
-                                    // When the walk found only whitespace, the whitespace stays in
-                                    // modifiedUserQuote even though it was already copied into
-                                    // lastCharsOfQuote.
                                     modifiedUserQuote = modifiedUserQuote.Substring(0, iPeriodPos + 1);
                                 }
 
