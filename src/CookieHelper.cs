@@ -139,16 +139,17 @@ namespace Telbeno.Lmo.Helper
                 
                 if (!NativeMethods.InternetGetCookie(uri.ToString(), null, cookieData, ref datasize))
                 {
+                    // Without plain cookies the cookies read above are returned as they are.
                     if (datasize < 0)
                     {
-                        return null;
+                        return cookies;
                     }
 
                     // Allocate stringBuilder large enough to hold the cookie
                     cookieData = new StringBuilder(datasize);
                     if (!NativeMethods.InternetGetCookie(uri.ToString(), null, cookieData, ref datasize))
                     {
-                        return null;
+                        return cookies;
                     }
                 }
 

@@ -43,13 +43,13 @@ namespace Telbeno.Lmo.Helper
             try
             {
                 float dpiX;
-                // The Graphics object is not disposed here.
-                Graphics graphics = this.CreateGraphics();
-                dpiX = graphics.DpiX;
+                using (Graphics graphics = this.CreateGraphics())
+                {
+                    dpiX = graphics.DpiX;
+                }
 
                 // At 96 DPI or lower the helper returns 1 and the designer sizes stay. Above 96 it
-                // returns the fraction over 96, which is 1 only at exactly 192 DPI, so 192 DPI
-                // keeps the small size.
+                // returns more than 1.
                 if (GetDPIPercentage(dpiX) != 1)
                 {
                     Height = 200;
@@ -63,8 +63,8 @@ namespace Telbeno.Lmo.Helper
         }
 
         /// <summary>
-        /// Returns 1 for dpiX up to 96, otherwise (dpiX - 96) / 96. For example, 120 gives 0.25,
-        /// 144 gives 0.5 and 192 gives 1.0.
+        /// Returns 1 for dpiX up to 96, otherwise dpiX / 96. For example, 120 gives 1.25,
+        /// 144 gives 1.5 and 192 gives 2.0.
         /// </summary>
         private static double GetDPIPercentage(float dpiX)
         {
@@ -74,7 +74,7 @@ namespace Telbeno.Lmo.Helper
                 double x = dpiX;
                 if (x > 96)
                 {
-                    result = ((x - 96) / 96);
+                    result = x / 96;
                 }
                 else
                 {
@@ -164,33 +164,34 @@ namespace Telbeno.Lmo.Helper
         }
 
         /// <summary>
-        /// This overload never disposes the form it creates; the other overloads wrap it in using.
+        /// This overload shows no icon; the form is disposed once the dialog closes, as in the other overloads.
         /// </summary>
-        [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Reliability", "CA2000:Dispose objects before losing scope")]
         public static CustomMessageReturn Show(string aMessage, string aCaption, CustomMessageButtons eMessageButtons)
         {
             // No icon is shown here, so the label moves left to x=20.
-            CustomMessageBox frm = new CustomMessageBox { Text = aCaption, lblMessage = { Text = aMessage }, pictureIcon = { Visible = false } };
-            frm.lblMessage.Location = new Point(20, 12);
-                // Only OkCancel shows the dialog. Any other button set returns NotSet without ever
-                // displaying the form.
-                switch (eMessageButtons)
+            using (CustomMessageBox frm = new CustomMessageBox { Text = aCaption, lblMessage = { Text = aMessage }, pictureIcon = { Visible = false } })
             {
-                case CustomMessageButtons.OkCancel:
-                frm.Cancel.Text = "Cancel";
-                frm.Continue.Text = "Continue";
+                frm.lblMessage.Location = new Point(20, 12);
+                    // Only OkCancel shows the dialog. Any other button set returns NotSet without ever
+                    // displaying the form.
+                    switch (eMessageButtons)
+                {
+                    case CustomMessageButtons.OkCancel:
+                    frm.Cancel.Text = "Cancel";
+                    frm.Continue.Text = "Continue";
 
-                    frm.ShowDialog();
-                    switch (frm.ButtonClicked)
-                    {
-                        case EButtonClicked.Cancel:
-                            return CustomMessageReturn.Cancel;
-                        case EButtonClicked.Continue:
-                            return CustomMessageReturn.Continue;
-                    }
-                break;
+                        frm.ShowDialog();
+                        switch (frm.ButtonClicked)
+                        {
+                            case EButtonClicked.Cancel:
+                                return CustomMessageReturn.Cancel;
+                            case EButtonClicked.Continue:
+                                return CustomMessageReturn.Continue;
+                        }
+                    break;
+                }
+                return CustomMessageReturn.NotSet;
             }
-            return CustomMessageReturn.NotSet;
         }
 
         /// <summary>

@@ -2,6 +2,7 @@ namespace Telbeno.Lmo.Helper
 {  
     using System;
     using System.Globalization;
+    using System.Linq;
     using System.Text;
     using System.Xml.Xsl;
     using System.IO;
@@ -140,7 +141,7 @@ namespace Telbeno.Lmo.Helper
                         thename = WebUtility.HtmlEncode(string.IsNullOrEmpty(cite.GetCitedDocsFullText) ? cite.Display : cite.GetCitedDocsFullText);
 
                         // coloring of selected cite
-                        if (cite.Start == startIndex)
+                        if (currentCite != null && cite.Start == startIndex)
                             DefaultClassName = "selectedcite";
 
                         // replace using string format to hyperlin
@@ -298,8 +299,8 @@ namespace Telbeno.Lmo.Helper
                 {
                     body += "<li>" + WebUtility.HtmlEncode(names[index]) + "<ul>";
                     temp = string.Format(CultureInfo.CurrentCulture, _companyHtml,
-                    WebUtility.HtmlEncode(names[index]), WebUtility.HtmlEncode(ACN[index]), WebUtility.HtmlEncode(ABN[index]), WebUtility.HtmlEncode(stateRegId[index]), WebUtility.HtmlEncode(previousStateOfreg[index]), WebUtility.HtmlEncode(dateOfReg[index]),
-                    WebUtility.HtmlEncode(DorRenewal[index]), WebUtility.HtmlEncode(formerNames[index]), WebUtility.HtmlEncode(status[index]), entityName, TelbenoConfiguration.TelbenoConfigurationInstance.TelbenoFolderPath + "\\image.png");
+                    WebUtility.HtmlEncode(names[index]), WebUtility.HtmlEncode(ACN.ElementAtOrDefault(index)), WebUtility.HtmlEncode(ABN.ElementAtOrDefault(index)), WebUtility.HtmlEncode(stateRegId.ElementAtOrDefault(index)), WebUtility.HtmlEncode(previousStateOfreg.ElementAtOrDefault(index)), WebUtility.HtmlEncode(dateOfReg.ElementAtOrDefault(index)),
+                    WebUtility.HtmlEncode(DorRenewal.ElementAtOrDefault(index)), WebUtility.HtmlEncode(formerNames.ElementAtOrDefault(index)), WebUtility.HtmlEncode(status.ElementAtOrDefault(index)), entityName, TelbenoConfiguration.TelbenoConfigurationInstance.TelbenoFolderPath + "\\image.png");
                     body += temp;
                     body += TelbenoConfiguration.TelbenoConfigurationInstance.GetSingleValue("PACDuplicateCompanyFooterHTML");
                     body += "</ul></li>";
@@ -392,8 +393,8 @@ namespace Telbeno.Lmo.Helper
                 {
                     body += "<li>" + WebUtility.HtmlEncode(AUOrganizationData.Display) + "<ul>";
                     temp1 = string.Format(CultureInfo.CurrentCulture, temp,
-                    WebUtility.HtmlEncode(AUOrganizationData.Display), WebUtility.HtmlEncode(businessNameStatus[index]), WebUtility.HtmlEncode(dateOfReg[index]), WebUtility.HtmlEncode(DorRenewal[index]), WebUtility.HtmlEncode(DofC[index]),
-                    WebUtility.HtmlEncode(formerStateNo[index]), WebUtility.HtmlEncode(prevStNo[index]), TelbenoConfiguration.TelbenoConfigurationInstance.TelbenoFolderPath + "\\image.png");
+                    WebUtility.HtmlEncode(AUOrganizationData.Display), WebUtility.HtmlEncode(businessNameStatus.ElementAtOrDefault(index)), WebUtility.HtmlEncode(dateOfReg.ElementAtOrDefault(index)), WebUtility.HtmlEncode(DorRenewal.ElementAtOrDefault(index)), WebUtility.HtmlEncode(DofC.ElementAtOrDefault(index)),
+                    WebUtility.HtmlEncode(formerStateNo.ElementAtOrDefault(index)), WebUtility.HtmlEncode(prevStNo.ElementAtOrDefault(index)), TelbenoConfiguration.TelbenoConfigurationInstance.TelbenoFolderPath + "\\image.png");
                     body += temp1;
                     body += TelbenoConfiguration.TelbenoConfigurationInstance.GetSingleValue("PACDuplicateCompanyFooterHTML");
                     body += "</ul></li>";
@@ -416,19 +417,19 @@ namespace Telbeno.Lmo.Helper
         public static string ConvertNZCompanyToHtml(Entity NZCompanyData)
         {
             string finalHTMLBody = string.Empty;
-            if (NZCompanyData != null)
+            if (NZCompanyData != null && NZCompanyData.CompanyURL != null)
             {
                 int duplicatesLength = NZCompanyData.CompanyURL.Split(',').Length;
                 string[] urlLength = NZCompanyData.CompanyURL.Split(',');
-                string[] statusStatus = NZCompanyData.CompanyType.Split(',');
-                string[] dateOfReg = NZCompanyData.CompanyDate.Split(',');
+                string[] statusStatus = NZCompanyData.CompanyType != null ? NZCompanyData.CompanyType.Split(',') : new string[duplicatesLength];
+                string[] dateOfReg = NZCompanyData.CompanyDate != null ? NZCompanyData.CompanyDate.Split(',') : new string[duplicatesLength];
                 int index = 1;
                 string body = "";
                 for (int duplicatesIndex = 0; duplicatesIndex < duplicatesLength; duplicatesIndex++)
                 {
                     body += "<tr style=\"font-family:Verdana; font-size: 12px; font-weight: normal; line-height: 36px\"><td>" + index + ".</td><td><a target=\"_blank\" href=\"" +
                         WebUtility.HtmlEncode(urlLength[duplicatesIndex]) + "\">" + WebUtility.HtmlEncode(NZCompanyData.Display) +
-                        "</a></td><td>" + WebUtility.HtmlEncode(statusStatus[duplicatesIndex]) + "</td><td>" + WebUtility.HtmlEncode(dateOfReg[duplicatesIndex]) + "</td></tr>";
+                        "</a></td><td>" + WebUtility.HtmlEncode(statusStatus.ElementAtOrDefault(duplicatesIndex)) + "</td><td>" + WebUtility.HtmlEncode(dateOfReg.ElementAtOrDefault(duplicatesIndex)) + "</td></tr>";
 
                     index = index + 1;
                 }

@@ -102,8 +102,9 @@ namespace Telbeno.Lmo.Helper
             get
             {
                 // The instance is created lazily with no lock, so first access from two threads
-                // can build two instances.
-                if (_current == null)
+                // can build two instances. An instance that could not read the client data is
+                // built again on the next access.
+                if (_current == null || _current._clientDataFile == null)
                 {
                     _current = new Preferences();
                 }
@@ -153,8 +154,8 @@ namespace Telbeno.Lmo.Helper
                 if (value != null)
                 {
                     // The new element is appended at the end, so section order changes after each
-                    // replacement; with no existing TOA section Remove throws.
-                    UserPreferencesElement.Element("tableofauthorities").Remove();
+                    // replacement.
+                    UserPreferencesElement.Element("tableofauthorities")?.Remove();
                     UserPreferencesElement.Add(value);
 
                 }
@@ -1396,7 +1397,8 @@ namespace Telbeno.Lmo.Helper
             catch (Exception ex)
             {
                 // Any failure during construction is only logged, so the instance may exist with
-                // its preferences unset.
+                // its preferences unset; one that could not read the client data is built again
+                // by Current.
                 AddInTrace.WriteException(ex);
             }
         }
@@ -1446,9 +1448,8 @@ namespace Telbeno.Lmo.Helper
                     DefaultContentType.ContentTypeTitle = DefaultContentType.ContentTypeElement.Attribute(Constants.TitleAttribute).Value;
                 }
                 // Entitlement can be null here when decryption failed during the user-preference
-                // reset, in which case reading Matters throws and the rest of the reset is
-                // skipped.
-                if (TelbenoConfiguration.TelbenoConfigurationInstance.Adaptation.Equals(TelbenoAdaptation.ZalsaRen) && this.TelbenoUserEntitlement.Matters == true)
+                // reset; it then counts as no matters entitlement.
+                if (TelbenoConfiguration.TelbenoConfigurationInstance.Adaptation.Equals(TelbenoAdaptation.ZalsaRen) && this.TelbenoUserEntitlement?.Matters == true)
                 {
                     if (!string.IsNullOrWhiteSpace(ClientIdManager.RetrieveClientIdValue()))
                     {
@@ -1592,9 +1593,9 @@ namespace Telbeno.Lmo.Helper
                     // entitlement from that value.
                     this.TelbenoUserEntitlement = tmpEntitlement;
 
-                    // Reads from the newly assigned entitlement, so a failed decryption throws
-                    // here and ends the preference reset early.
-                    if (this.TelbenoUserEntitlement.LsaFirm == true)
+                    // Reads from the newly assigned entitlement; a failed decryption counts as no
+                    // LSA firm entitlement.
+                    if (this.TelbenoUserEntitlement?.LsaFirm == true)
                     {
                         SetLsaFappDetails();
                     }
@@ -1648,7 +1649,7 @@ namespace Telbeno.Lmo.Helper
                     {
                         // In ZalsaRen, users entitled to LPA or LPA only also get the
                         // analyse-document feature checkboxes as background features.
-                        if (this.TelbenoUserEntitlement.LPA == true || this.TelbenoUserEntitlement.LPAOnly==true  )
+                        if (this.TelbenoUserEntitlement?.LPA == true || this.TelbenoUserEntitlement?.LPAOnly==true  )
                         {
                             preferenceElement.Element(Constants.BackGroundFeaturesNode).Add(this.ConfigDocument.Root.Element(Constants.AnalyzeDocFeaturesNode).Elements(Constants.CheckBox));
                         }
@@ -1959,14 +1960,13 @@ namespace Telbeno.Lmo.Helper
         private bool GetVersionAlert()
         {
             var versionAlert = false;
-            var versionalertelement = UserPreferencesElement.Element("suppressalertversion");
+            var versionalertelement = UserPreferencesElement?.Element("suppressalertversion");
             if (versionalertelement != null)
             {
                 // The stored value suppresses the alert, so the result is inverted: true means
                 // show the alert; a value that is not a boolean throws.
                 versionAlert = Convert.ToBoolean(versionalertelement.FirstAttribute.Value);
             }
-            // A missing preferences element throws in this method before it reaches this point.
             return !versionAlert;
         }
 
@@ -1980,7 +1980,7 @@ namespace Telbeno.Lmo.Helper
         private bool GetSuppressRemoveMetadataReminderValue()
         {
             var removeMetadata = false;
-            var suppressRemoveMetadataElement = UserPreferencesElement.Element("suppressRemoveMetadataReminder");
+            var suppressRemoveMetadataElement = UserPreferencesElement?.Element("suppressRemoveMetadataReminder");
             if (suppressRemoveMetadataElement != null)
             {
                 // A value other than true or false throws a FormatException to the caller.
@@ -2301,9 +2301,8 @@ namespace Telbeno.Lmo.Helper
                 {
                     currentGuidvalue = currentGuidElement.Attribute(Constants.Value).Value;
                 }
-                // A missing GUID node leaves an empty string, which makes the Guid constructor
-                // throw.
-                return new Guid(currentGuidvalue);
+                // A missing GUID node gives the empty Guid.
+                return string.IsNullOrEmpty(currentGuidvalue) ? Guid.Empty : new Guid(currentGuidvalue);
             }
         }
 

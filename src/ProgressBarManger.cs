@@ -60,8 +60,8 @@ namespace Telbeno.Lmo.Helper
         {
             try {
             // The timeout is read from configuration in whole seconds. If it is missing or not a
-            // number, the exception is logged and the timer stays null, so a later Start or Stop
-            // call fails inside the caller's catch.
+            // number, the exception is logged and the timer stays null, so the window has no
+            // timeout.
             int progressBarClosingTime = Int32.Parse(TelbenoConfiguration.TelbenoConfigurationInstance.
                                                           GetSingleValue("ProgressBarTimeout"),
                                                           System.Globalization.CultureInfo.CurrentCulture);
@@ -134,7 +134,7 @@ namespace Telbeno.Lmo.Helper
                     this.FormHandle = helper.Handle;
                     // The timer is started before ShowDialog because ShowDialog blocks. The
                     // timeout can then close the modal window and let this call return.
-                    timer.Start();
+                    timer?.Start();
                     RunningPBW.ShowDialog();
                 }
             }
@@ -158,7 +158,7 @@ namespace Telbeno.Lmo.Helper
                     WindowInteropHelper helper = new WindowInteropHelper(pb);
                     FormHandle = helper.Handle;
                     // Started before ShowDialog, which blocks, so the timeout also closes a modal window.
-                    timer.Start();
+                    timer?.Start();
                     if (IsModalDialog)
                     {
                         RunningPBW.ShowDialog();
@@ -205,7 +205,8 @@ namespace Telbeno.Lmo.Helper
         {
             try
             {
-                if (_isProgressBarOpen)
+                // Only the manager that showed the window closes it and clears the shared flag.
+                if (_isProgressBarOpen && RunningPBW != null)
                 {
                     // The flag is cleared first so a timer tick racing with this call finds
                     // nothing to close.
@@ -213,7 +214,7 @@ namespace Telbeno.Lmo.Helper
                     RunningPBW.Close();
                     RunningPBW.Dispose();
                     RunningPBW = null;
-                    timer.Stop();
+                    timer?.Stop();
                     GC.Collect();
                 }
             }

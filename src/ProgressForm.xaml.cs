@@ -349,14 +349,9 @@ namespace Telbeno.Lmo.Helper
         /// <param name="e">The <see cref="System.ComponentModel.RunWorkerCompletedEventArgs"/> instance containing the event data.</param>
         private void worker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            // Result is stored and WorkCompleted raised before ScreenResult is set, so handlers
-            // still see the previous ScreenResult.
+            // Result and ScreenResult are set before WorkCompleted is raised, so handlers see
+            // this run's outcome.
             Result = e;
-
-            if (WorkCompleted != null)
-            {
-                WorkCompleted(this, e);
-            }
 
             if (e.Error != null)
             {
@@ -369,6 +364,11 @@ namespace Telbeno.Lmo.Helper
             else
             {
                 ScreenResult = true;
+            }
+
+            if (WorkCompleted != null)
+            {
+                WorkCompleted(this, e);
             }
             // The window closes on every outcome, which ends a ShowDialog call made by the caller.
             Close();

@@ -2,7 +2,8 @@
  * Stand-in for WinINet's cookie functions (wininet.dll), which only Windows has. It keeps a
  * cookie jar in the process: a cookie is stored for the host of the URL it is set for; a cookie
  * set without an expiry date is a session cookie and is dropped when the browser session ends
- * (option 42). Strings are UTF-8, as Mono passes them for the default character set.
+ * (option 42). An HttpOnly cookie is only returned when the HttpOnly flag is asked for, as the
+ * browser's own cookies are. Strings are UTF-8, as Mono passes them for the default character set.
  * Built by stubs/Stubs.csproj with gcc as libwininet.so, where Mono looks for wininet.dll.
  */
 #include <stdlib.h>
@@ -10,12 +11,14 @@
 #include <strings.h>
 
 #define INTERNET_OPTION_END_BROWSER_SESSION 42
+#define INTERNET_COOKIE_HTTPONLY 0x2000
 
 struct cookie {
     char *host;
     char *name;
     char *value;
     int session;
+    int httponly;
     struct cookie *next;
 };
 
@@ -46,8 +49,9 @@ static void drop(struct cookie **link)
     free(gone);
 }
 
-/* Stores name=data for the URL's host; data may carry attributes after ';', and an expires
- * attribute makes the cookie outlive the session. Without a name, data starts with name=. */
+/* Stores name=data for the URL's host; data may carry attributes after ';': an expires
+ * attribute makes the cookie outlive the session, an HttpOnly one hides it from plain queries.
+ * Without a name, data starts with name=. */
 int InternetSetCookie(const char *url, const char *name, const char *data)
 {
     if (url == NULL || data == NULL) {
@@ -85,6 +89,8 @@ int InternetSetCookie(const char *url, const char *name, const char *data)
         const char *text = attribute + 1 + strspn(attribute + 1, " ");
         if (strncasecmp(text, "expires=", 8) == 0) {
             added->session = 0;
+        } else if (strncasecmp(text, "httponly", 8) == 0) {
+            added->httponly = 1;
         }
     }
     added->next = jar;
@@ -93,12 +99,18 @@ int InternetSetCookie(const char *url, const char *name, const char *data)
     return 1;
 }
 
+/* Whether a query for the host (and name, when given) with these flags returns the cookie. */
+static int returned(const struct cookie *c, const char *host, const char *name, int flags)
+{
+    return strcmp(c->host, host) == 0 && (name == NULL || strcmp(c->name, name) == 0) &&
+           (!c->httponly || (flags & INTERNET_COOKIE_HTTPONLY));
+}
+
 /* Writes "name=value; name=value" of the URL's host (only the named cookie when a name is
  * given). When the buffer is missing or smaller than the text and its terminating zero, it
  * fails and sets *size to the size needed; with no cookie it fails and leaves *size alone. */
 int InternetGetCookieEx(const char *url, const char *name, char *data, int *size, int flags, void *reserved)
 {
-    (void)flags;
     (void)reserved;
     if (url == NULL || size == NULL) {
         return 0;
@@ -106,7 +118,7 @@ int InternetGetCookieEx(const char *url, const char *name, char *data, int *size
     char *host = host_of(url);
     size_t needed = 0;
     for (struct cookie *c = jar; c; c = c->next) {
-        if (strcmp(c->host, host) == 0 && (name == NULL || strcmp(c->name, name) == 0)) {
+        if (returned(c, host, name, flags)) {
             needed += strlen(c->name) + 1 + strlen(c->value) + 2;
         }
     }
@@ -122,7 +134,7 @@ int InternetGetCookieEx(const char *url, const char *name, char *data, int *size
     }
     data[0] = '\0';
     for (struct cookie *c = jar; c; c = c->next) {
-        if (strcmp(c->host, host) == 0 && (name == NULL || strcmp(c->name, name) == 0)) {
+        if (returned(c, host, name, flags)) {
             if (data[0] != '\0') {
                 strcat(data, "; ");
             }

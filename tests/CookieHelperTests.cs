@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Net;
+using System.Runtime.InteropServices;
 using Telbeno.Lmo.Common;
 using Xunit;
 
@@ -9,6 +10,9 @@ namespace Telbeno.Lmo.Helper.Tests
 {
     public class CookieHelperTests
     {
+        [DllImport("wininet.dll")]
+        private static extern bool InternetSetCookie(string url, string cookieName, string cookieData);
+
         private static string[] Names(CookieContainer container, Uri uri)
         {
             return container.GetCookies(uri).Cast<Cookie>().Select(cookie => cookie.Name + "=" + cookie.Value).OrderBy(pair => pair).ToArray();
@@ -32,6 +36,9 @@ namespace Telbeno.Lmo.Helper.Tests
         {
             var domain = new Uri(TelbenoConfiguration.TelbenoConfigurationInstance.GetSingleValue("CookieDomainUrl"));
             var name = TelbenoConfiguration.TelbenoConfigurationInstance.GetSingleValue("LNRMCookieName");
+            CookieHelper.ClearSessionCookies();
+            InternetSetCookie(domain.AbsoluteUri, name, "token; HttpOnly");
+            Assert.True(CookieHelper.IsTelbenoCookieFound());
             CookieHelper.ClearSessionCookies();
             CookieHelper.SetCookies(domain, new CookieCollection { new Cookie("other", "x") });
             Assert.False(CookieHelper.IsTelbenoCookieFound());

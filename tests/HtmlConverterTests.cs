@@ -114,10 +114,10 @@ namespace Telbeno.Lmo.Helper.Tests
             var companies = new Entity
             {
                 DisplayName = "First Co,Second Co", ACN = "1,2", ABN = "3,4", StateRegistrationNumber = "5,6", PreviousStateOfRegistration = "NSW,QLD",
-                DateOfRegistration = "d1,d2", RenewalDate = "r1,r2", FormerNames = "f1,f2", Status = "s1,s2",
+                DateOfRegistration = "d1,d2", RenewalDate = "r1,r2", FormerNames = "f1,f2", Status = "s1",
             };
-            var organizations = new Entity { Display = "Trading Name", ABN = "11,22,33", BusinessNameStatus = "Active,Cancelled,Active" };
-            var nz = new Entity { Display = "Kiwi & Co", CompanyURL = "https://localhost/nz/1,https://localhost/nz/2", CompanyType = "Registered,Removed", CompanyDate = "2010,2012" };
+            var organizations = new Entity { Display = "Trading Name", ABN = "11,22,33", BusinessNameStatus = "Active,Cancelled" };
+            var nz = new Entity { Display = "Kiwi & Co", CompanyURL = "https://localhost/nz/1,https://localhost/nz/2,https://localhost/nz/3", CompanyType = "Registered,Removed", CompanyDate = "2010,2012" };
 
             var companyHtml = HtmlConverter.ConvertAUDuplicateCompanyToHtml(companies);
             var organizationHtml = HtmlConverter.ConvertAUDuplicateOrganizationsToHtml(organizations);
@@ -130,7 +130,8 @@ namespace Telbeno.Lmo.Helper.Tests
             Assert.Equal(3, Regex.Matches(organizationHtml, "<li>Trading Name<ul>").Count);
             Assert.Contains("<td>Cancelled</td>", organizationHtml);
             Assert.Contains("<td>2.</td><td><a target=\"_blank\" href=\"https://localhost/nz/2\">Kiwi &amp; Co</a></td><td>Removed</td><td>2012</td>", nzHtml);
-            foreach (var html in new[] { companyHtml, organizationHtml, nzHtml })
+            Assert.Contains("<td>3.</td><td><a target=\"_blank\" href=\"https://localhost/nz/3\">Kiwi &amp; Co</a></td><td></td><td></td></tr>", nzHtml);
+            foreach (var html in new[] { companyHtml, organizationHtml, nzHtml, HtmlConverter.ConvertNZCompanyToHtml(new Entity { Display = "No links" }) })
             {
                 Assert.StartsWith("<!DOCTYPE html>", html);
                 Assert.DoesNotContain("<REPLACEBODY/>", html);

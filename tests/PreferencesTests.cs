@@ -61,6 +61,7 @@ namespace Telbeno.Lmo.Helper.Tests
             Assert.Equal("cases", preferences.DefaultContentType.ContentTypeId);
             Assert.True(preferences.Companiesvisible);
             Assert.Equal(7, preferences.BackgroundFeatures.Count());
+            Assert.True(preferences.ShowVersionAlert);
         }
 
         [Fact]
@@ -230,10 +231,16 @@ namespace Telbeno.Lmo.Helper.Tests
         }
 
         [Fact]
-        public void AnEntitlementThatCannotBeDecryptedGivesEmpty()
+        public void AnEntitlementThatCannotBeReadGivesNoneAndTheRestStillLoads()
         {
             Assert.Equal(string.Empty, CommonFunctions.Decrypt("not protected"));
             Assert.Equal(string.Empty, CommonFunctions.Decrypt(Convert.ToBase64String(new byte[] { 1, 2, 3, 4 })));
+
+            UserFolder.SignIn(entitlement: "not an entitlement");
+
+            Assert.Null(Preferences.Current.TelbenoUserEntitlement);
+            Assert.NotNull(Preferences.Current.UserPreferencesElement);
+            Assert.Equal("All States", Preferences.Current.DefaultJurisdiction.JurisdictionTitle);
         }
     }
 }
