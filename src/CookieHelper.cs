@@ -27,10 +27,8 @@ namespace Telbeno.Lmo.Helper
             try
             {
                 // Load the url
-                string telbenoCookiedomain = string.Empty;
-                telbenoCookiedomain = TelbenoConfiguration.TelbenoConfigurationInstance.GetSingleValue("CookieDomainUrl");
-                string telbenoCookieName = string.Empty;
-                telbenoCookieName = TelbenoConfiguration.TelbenoConfigurationInstance.GetSingleValue("LNRMCookieName");
+                string telbenoCookiedomain = TelbenoConfiguration.TelbenoConfigurationInstance.GetSingleValue("CookieDomainUrl");
+                string telbenoCookieName = TelbenoConfiguration.TelbenoConfigurationInstance.GetSingleValue("LNRMCookieName");
 
                 if (string.IsNullOrEmpty(telbenoCookiedomain))
                 {
@@ -198,8 +196,7 @@ namespace Telbeno.Lmo.Helper
                 // Clear the session cookies
                 // http://msdn.microsoft.com/en-us/library/windows/desktop/aa384059%28v=vs.85%29.aspx                
                 // 42 is the equivalent integer value for INTERNET_OPTION_END_BROWSER_SESSION
-                var retVal = NativeMethods.InternetSetOption(IntPtr.Zero, 42, IntPtr.Zero, 0);
-                return retVal;
+                return NativeMethods.InternetSetOption(IntPtr.Zero, 42, IntPtr.Zero, 0);
             }
             catch (Exception ex)
             {

@@ -10,8 +10,7 @@ namespace Telbeno.Lmo.Helper
     {
         public void Download(byte[] bytes,string path)
         {
-            Stream stream = new MemoryStream(bytes);
-            using (var fs = File.Create(path, (int)stream.Length))
+            using (var fs = File.Create(path, bytes.Length))
             {
                 fs.Write(bytes, 0, bytes.Length);
             }

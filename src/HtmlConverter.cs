@@ -115,10 +115,8 @@ namespace Telbeno.Lmo.Helper
 
 
                 // we need unique number for each cite for unique id
-                int itemCount = 0;
                 //calculate the count by adding the start
-                itemCount = (baseNumber) * 10;
-                int citecount = 0;
+                int itemCount = baseNumber * 10;
                 string DefaultClassName = "cite";
 
                 // coloring of selected citation
@@ -132,9 +130,8 @@ namespace Telbeno.Lmo.Helper
                     foreach (ICitation cite in citations)
                     {
                         itemCount++;
-                        citecount++;
 
-                        divValue = String.Format("checkBox" + itemCount.ToString(), Array.Empty<object>());
+                        divValue = "checkBox" + itemCount;
                         // build the url
                         link = cite.CiteUrl;
 

@@ -443,8 +443,7 @@ namespace Telbeno.Lmo.Helper
         {
             get
             {
-                var ccfElement = GetCitationFormatProperty("CCFWithShepSignal");
-                return ccfElement;
+                return GetCitationFormatProperty("CCFWithShepSignal");
             }
         }
 
@@ -1067,8 +1066,7 @@ namespace Telbeno.Lmo.Helper
                 // again.
                 if (_lnSessionId == null)
                 {
-                    var sessionId = GetSessionID();
-                    _lnSessionId = sessionId;
+                    _lnSessionId = GetSessionID();
                 }
                 return _lnSessionId;
             }
@@ -2091,9 +2089,7 @@ namespace Telbeno.Lmo.Helper
                         }
                         else
                         {
-                            string entitlementValue = string.Empty;
-
-                            entitlementValue = MapEntitlementText(ConfigDocument.Root.Element("FeatureMapping"), entitlementName);
+                            string entitlementValue = MapEntitlementText(ConfigDocument.Root.Element("FeatureMapping"), entitlementName);
 
                             if (!string.IsNullOrEmpty(entitlementValue))
                             {
@@ -2231,7 +2227,7 @@ namespace Telbeno.Lmo.Helper
                     XElement sesionidelement = documentObject.Descendants(Constants.SessionId).FirstOrDefault();
                     // The session id gets an LMOLA_ prefix; a file without a session element
                     // throws and ends in the catch.
-                    sessionId = string.Format("LMOLA_{0}", sesionidelement.Value.ToString());
+                    sessionId = string.Format("LMOLA_{0}", sesionidelement.Value);
                 }
 
                 return sessionId;
@@ -2241,7 +2237,7 @@ namespace Telbeno.Lmo.Helper
                 AddInTrace.WriteException(ex);
                 // Any failure reading the tokens gives a fresh random GUID, so the id differs on
                 // each failed read until one is cached by LNSessionId.
-                return string.Format(Guid.NewGuid().ToString());
+                return Guid.NewGuid().ToString();
             }
         }
 
@@ -2554,7 +2550,7 @@ namespace Telbeno.Lmo.Helper
                 from child in element.Nodes()
                 where child.NodeType != XmlNodeType.Element // keep all nonelements
                 select child,
-                from child in element.Elements().OrderBy(child => child.Value.ToString())
+                from child in element.Elements().OrderBy(child => child.Value)
                 select Sort(child));
         }
 
