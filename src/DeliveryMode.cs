@@ -26,10 +26,10 @@ namespace Telbeno.Lmo.Helper
                 {
                     if (Environment.Is64BitOperatingSystem)
                     {
-                        RegistryKey sbOSKey64 = keyHKLM.OpenSubKey("Wow6432Node");
-                        if (null != sbOSKey64)
+                        RegistryKey wow6432NodeKey = keyHKLM.OpenSubKey("Wow6432Node");
+                        if (null != wow6432NodeKey)
                         {
-                            adobe = sbOSKey64.OpenSubKey("Adobe");
+                            adobe = wow6432NodeKey.OpenSubKey("Adobe");
                         }
                     }
                     if (null == adobe)
@@ -38,11 +38,11 @@ namespace Telbeno.Lmo.Helper
                     }
                     if (null == adobe)
                     {
-                        RegistryKey sbOSPol =
+                        RegistryKey policiesKey =
                             Registry.LocalMachine.OpenSubKey("Software").OpenSubKey("Policies");
-                        if (null == sbOSPol)
+                        if (null == policiesKey)
                             return;
-                        adobe = sbOSPol.OpenSubKey("Adobe");
+                        adobe = policiesKey.OpenSubKey("Adobe");
                     }
                     if (null != adobe)
                     {

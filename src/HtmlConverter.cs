@@ -209,7 +209,7 @@ namespace Telbeno.Lmo.Helper
         public static string ConvertCompanyToHtml(Entity PACCompanyData)
         {
             // It does not require to read again for each Citation control.              
-            InitializeAUCompnayHtml();
+            InitializeAUCompanyHtml();
             var groupHtml = new StringBuilder();
             groupHtml.Append(_companyHeaderHtml);
             groupHtml.Append(GetCompanyData(PACCompanyData));
@@ -238,7 +238,7 @@ namespace Telbeno.Lmo.Helper
         /// <summary>
         /// This method use to intialize el string
         /// </summary>
-        private static void InitializeAUCompnayHtml()
+        private static void InitializeAUCompanyHtml()
         {
             try
             {
@@ -259,7 +259,7 @@ namespace Telbeno.Lmo.Helper
         /// <returns>string data</returns>
         public static string ConvertAUDuplicateCompanyToHtml(Entity AUCompanyData)
         {
-            InitializeAUCompnayHtml();            
+            InitializeAUCompanyHtml();            
             string temp = string.Empty;
             string finalHTMLBody = string.Empty;
 
@@ -417,16 +417,16 @@ namespace Telbeno.Lmo.Helper
             if (NZCompanyData != null && NZCompanyData.CompanyURL != null)
             {
                 int duplicatesLength = NZCompanyData.CompanyURL.Split(',').Length;
-                string[] urlLength = NZCompanyData.CompanyURL.Split(',');
-                string[] statusStatus = NZCompanyData.CompanyType != null ? NZCompanyData.CompanyType.Split(',') : new string[duplicatesLength];
+                string[] urls = NZCompanyData.CompanyURL.Split(',');
+                string[] companyTypes = NZCompanyData.CompanyType != null ? NZCompanyData.CompanyType.Split(',') : new string[duplicatesLength];
                 string[] dateOfReg = NZCompanyData.CompanyDate != null ? NZCompanyData.CompanyDate.Split(',') : new string[duplicatesLength];
                 int index = 1;
                 string body = "";
                 for (int duplicatesIndex = 0; duplicatesIndex < duplicatesLength; duplicatesIndex++)
                 {
                     body += "<tr style=\"font-family:Verdana; font-size: 12px; font-weight: normal; line-height: 36px\"><td>" + index + ".</td><td><a target=\"_blank\" href=\"" +
-                        WebUtility.HtmlEncode(urlLength[duplicatesIndex]) + "\">" + WebUtility.HtmlEncode(NZCompanyData.Display) +
-                        "</a></td><td>" + WebUtility.HtmlEncode(statusStatus.ElementAtOrDefault(duplicatesIndex)) + "</td><td>" + WebUtility.HtmlEncode(dateOfReg.ElementAtOrDefault(duplicatesIndex)) + "</td></tr>";
+                        WebUtility.HtmlEncode(urls[duplicatesIndex]) + "\">" + WebUtility.HtmlEncode(NZCompanyData.Display) +
+                        "</a></td><td>" + WebUtility.HtmlEncode(companyTypes.ElementAtOrDefault(duplicatesIndex)) + "</td><td>" + WebUtility.HtmlEncode(dateOfReg.ElementAtOrDefault(duplicatesIndex)) + "</td></tr>";
 
                     index = index + 1;
                 }

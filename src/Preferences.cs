@@ -2118,7 +2118,7 @@ namespace Telbeno.Lmo.Helper
         /// <returns>feature mapping for keypad preferences.</returns>
         private string MapEntitlementText(XElement xElement, string telbenoUserEntitlement)
         {
-            var featureMappping = String.Empty;
+            var featureMapping = String.Empty;
             try
             {
                 // A Feature element without an id attribute throws inside the lookup and the catch
@@ -2127,16 +2127,16 @@ namespace Telbeno.Lmo.Helper
 
                 if (ribbonElement != null)
                 {
-                    featureMappping = ribbonElement.Attribute("value").Value;
+                    featureMapping = ribbonElement.Attribute("value").Value;
                 }
             }
             catch (Exception ex)
             {
                 AddInTrace.WriteException(ex);
-                featureMappping = string.Empty;
+                featureMapping = string.Empty;
             }
 
-            return featureMappping;
+            return featureMapping;
         }
         /// <summary>
         /// Saves the current telbeno user id.
@@ -2224,10 +2224,10 @@ namespace Telbeno.Lmo.Helper
 
                 if (input != null)
                 {
-                    XElement sesionidelement = documentObject.Descendants(Constants.SessionId).FirstOrDefault();
+                    XElement sessionIdElement = documentObject.Descendants(Constants.SessionId).FirstOrDefault();
                     // The session id gets an LMOLA_ prefix; a file without a session element
                     // throws and ends in the catch.
-                    sessionId = string.Format("LMOLA_{0}", sesionidelement.Value);
+                    sessionId = string.Format("LMOLA_{0}", sessionIdElement.Value);
                 }
 
                 return sessionId;

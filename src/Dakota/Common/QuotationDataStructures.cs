@@ -137,7 +137,7 @@ namespace Dakota.Common
 
         public Microsoft.Office.Interop.Word.Range quoteRange;
 
-        #region What is this?
+        #region Quote preparation around the Levenshtein comparison
 
         /// <summary>
         /// Strips what the comparison should not see and records it for
